@@ -1,0 +1,9 @@
+namespace Sellerix.ByteParser.DataTypes.Array
+{
+    /// <summary>
+    /// Block-copied uint array.
+    /// </summary>
+    public sealed class UIntArrayDataType : BaseSimpleArrayDataType<uint>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sellerix.ByteParser.DataTypes.Nullable
+{
+    /// <summary>
+    /// Класс для сериализации byte?
+    /// </summary>
+    public class NullableByteDataType : SimpleNullableDataType<byte>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Sellerix.ByteParser.DataTypes.Nullable
+{
+    /// <summary>
+    /// Класс для сериализации float?
+    /// </summary>
+    public class NullableFloatDataType : SimpleNullableDataType<float>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Sellerix.ByteParser.DataTypes.Nullable
+{
+    /// <summary>
+    /// Класс для сериализации ulong?
+    /// </summary>
+    public class NullableULongDataType : SimpleNullableDataType<ulong>
+    {
+    }
+}

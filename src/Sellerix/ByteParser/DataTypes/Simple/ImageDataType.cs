@@ -1,0 +1,36 @@
+using System.IO;
+using Sellerix.Types.Structs;
+
+namespace Sellerix.ByteParser.DataTypes.Simple
+{
+    /// <summary>
+    /// An image is stored only as its int id, 4 bytes.
+    /// </summary>
+    public class ImageDataType : BaseDataType<ImageType>
+    {
+        private readonly IntDataType _imageDataType = BaseLibrary.Int;
+
+        public override ImageType DefaultObject => default;
+
+        public override byte Size => _imageDataType.Size;
+
+        protected override ImageType Read(BinaryReader reader)
+        {
+            return new ImageType(_imageDataType.ReadData(reader));
+        }
+
+        public override void WriteData(BinaryWriter writer, ImageType data)
+        {
+            // Only ImageId is written; nothing else in ImageType survives a round trip.
+            _imageDataType.WriteData(writer, data.ImageId);
+        }
+
+        /// <summary>
+        /// Text parsing is left to ImageType's string constructor.
+        /// </summary>
+        public override ImageType CustomParse(string value)
+        {
+            return new ImageType(value);
+        }
+    }
+}
