@@ -116,7 +116,7 @@ namespace Sellerix.ByteParser
                 var propChild = typeof(T).GetProperty(propBase.Name, propBase.PropertyType);
                 if (propChild == null || propChild.GetSetMethod() == null) continue;
                 if (propBase.GetIndexParameters().Length != 0 || propChild.GetIndexParameters().Length != 0) continue;
-                propChild.SetValue(child, propChild.GetValue(Base, null), null);
+                propChild.SetValue(child, propBase.GetValue(Base, null), null);
             }
 
             return child;

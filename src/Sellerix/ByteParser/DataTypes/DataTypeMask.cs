@@ -7,6 +7,29 @@ namespace Sellerix.ByteParser.DataTypes
     public class DataTypeMask
     {
         /// <summary>
+        /// Writes the flags in the form that ReadMask reads: from the lowest bit of the first byte, a
+        /// 1-bit for each byte that follows the byte holding the 0-bit, then that 0-bit, then the flags.
+        /// Null writes nothing.
+        /// </summary>
+        public static void WriteMask(BinaryWriter writer, bool[]? mask)
+        {
+            if (mask == null) return;
+
+            // The fewest following bytes that, with the rest of the byte holding the 0-bit, hold all flags.
+            var following = 0;
+            while ((8 - (following + 1) % 8) % 8 + following * 8 < mask.Length) following++;
+
+            var bytes = new byte[(following + 8) / 8 + following];
+            for (var bit = 0; bit < following + 1 + mask.Length; bit++)
+            {
+                if (bit < following || (bit > following && mask[bit - following - 1]))
+                    bytes[bit / 8] |= (byte)(1 << (bit % 8));
+            }
+
+            writer.Write(bytes);
+        }
+
+        /// <summary>
         /// Чтение битов
         /// </summary>
         /// <param name="span">Куда положить прочитанные биты</param>
@@ -22,7 +45,7 @@ namespace Sellerix.ByteParser.DataTypes
                 length++;
                 mask >>= 1;
                 bitPosition++;
-                if (bitPosition > 8 && condition)
+                if (bitPosition >= 8 && condition)
                 {
                     mask = reader.ReadByte();
                     bitPosition = 0;
@@ -75,7 +98,7 @@ namespace Sellerix.ByteParser.DataTypes
                     }
 
                     condition = false;
-                    var def = 8 - ((numberOfBytes + 1) % 8);
+                    var def = (8 - (numberOfBytes + 1) % 8) % 8;
                     bits = new BitArray(numberOfBytes * 8 + def);
                     i++;
                     for (; i < mask.Count; i++)

@@ -46,8 +46,9 @@ namespace Sellerix.ByteParser.Pools
             item.MemoryStream.Write(bytes, offset, bytes.Length - offset);
             item.MemoryStream.Position = 0;
             var value = action(item.BinaryReader);
+            var position = offset + item.MemoryStream.Position;
             BinaryReaderStreamPool.Instance.PutObject(item);
-            return (value, item.MemoryStream.Position);
+            return (value, position);
         }
     }
 }

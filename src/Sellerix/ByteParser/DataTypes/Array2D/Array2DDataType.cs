@@ -15,7 +15,7 @@ namespace Sellerix.ByteParser.DataTypes.Array2D
         protected abstract TA Create(int row, int column);
 
         protected virtual string ToViewStringSeparator { get; } = ",";
-        protected virtual string ToEditStringSeparator { get; } = "\r\n";
+        protected virtual string ToEditStringSeparator { get; } = ",";
         protected virtual char[] CustomParseSplitChars { get; } = { ',', ' ', '\r', '\n' };
 
         /// <summary>

@@ -68,12 +68,12 @@ namespace Sellerix.ByteParser.DataTypes.Generic
             // Empty parts are dropped, so ":5" yields a single part.
             var separatedValues = value.Split(new[] {Separator}, StringSplitOptions.RemoveEmptyEntries);
             var fromO = separatedValues.Length == 0
-                ? default(T)
+                ? DataType.GetDefaultObject
                 : DataType.Parse(separatedValues[0]);
 
             var toO = separatedValues.Length > 1
                 ? DataType.Parse(separatedValues[1])
-                : default(T);
+                : DataType.GetDefaultObject;
             
             var a = new T();
             a.Init(fromO, toO);

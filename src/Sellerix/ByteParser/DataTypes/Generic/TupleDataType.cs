@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Sellerix.ByteParser.Attributes;
-using Sellerix.ByteParser.DataTypes.Base;
 
 namespace Sellerix.ByteParser.DataTypes.Generic
 {

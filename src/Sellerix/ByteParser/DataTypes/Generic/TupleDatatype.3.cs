@@ -19,7 +19,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <summary>
         /// Tuple is a reference type, so the fallback here is null rather than an empty tuple.
         /// </summary>
-        protected override Tuple<T1> DefaultObject => null;
+        public override Tuple<T1> DefaultObject => null;
         
         /// <summary>
         /// The size is the element's size, with no cast needed.
@@ -70,7 +70,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <summary>
         /// The fallback is null, not a Tuple of default items.
         /// </summary>
-        protected override Tuple<T1, T2> DefaultObject => null;
+        public override Tuple<T1, T2> DefaultObject => null;
 
         /// <summary>
         /// The sum is cast to byte and wraps past 255. For example, 200 + 100 gives 44.
@@ -119,7 +119,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T3> DataType3 = BaseLibrary.GetValue<T3>();
 
 
-        protected override Tuple<T1, T2, T3> DefaultObject => null;
+        public override Tuple<T1, T2, T3> DefaultObject => null;
 
         /// <summary>
         /// The int sum is truncated to 8 bits.
@@ -170,7 +170,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T4> DataType4 = BaseLibrary.GetValue<T4>();
 
 
-        protected override Tuple<T1, T2, T3, T4> DefaultObject => null;
+        public override Tuple<T1, T2, T3, T4> DefaultObject => null;
 
         /// <summary>
         /// Four 64-byte elements sum to 256, which the byte cast turns into 0.
@@ -226,7 +226,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         
 
 
-        protected override Tuple<T1, T2, T3, T4, T5> DefaultObject => null;
+        public override Tuple<T1, T2, T3, T4, T5> DefaultObject => null;
 
         /// <summary>
         /// The int sum is truncated to 8 bits.
@@ -286,7 +286,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T6> DataType6 = BaseLibrary.GetValue<T6>();
 
 
-        protected override Tuple<T1, T2, T3, T4, T5, T6> DefaultObject => null;
+        public override Tuple<T1, T2, T3, T4, T5, T6> DefaultObject => null;
 
         /// <summary>
         /// The sum wraps past 255. For example, six 50-byte elements give 44.
@@ -350,7 +350,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T6> DataType6 = BaseLibrary.GetValue<T6>();
         private readonly BaseDataType<T7> DataType7 = BaseLibrary.GetValue<T7>();
 
-        protected override Tuple<T1, T2, T3, T4, T5, T6, T7> DefaultObject => null;
+        public override Tuple<T1, T2, T3, T4, T5, T6, T7> DefaultObject => null;
 
         /// <summary>
         /// The int sum is truncated to 8 bits.

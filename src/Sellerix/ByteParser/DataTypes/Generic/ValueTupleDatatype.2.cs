@@ -22,7 +22,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// A value tuple cannot be null, so the fallback is a tuple whose single item holds the
         /// default of T1.
         /// </summary>
-        protected override ValueTuple<T1> DefaultObject => default;
+        public override ValueTuple<T1> DefaultObject => default;
         
         /// <summary>
         /// With one element the size is the element's size unchanged, so no narrowing cast is
@@ -79,7 +79,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T2> DataType2 = BaseLibrary.GetValue<T2>();
 
 
-        protected override ValueTuple<T1, T2> DefaultObject => default;
+        public override ValueTuple<T1, T2> DefaultObject => default;
 
         /// <summary>
         /// The sum is done in int and then cast to byte, so only the low 8 bits survive. For
@@ -137,7 +137,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T3> DataType3 = BaseLibrary.GetValue<T3>();
 
 
-        protected override ValueTuple<T1, T2, T3> DefaultObject => default;
+        public override ValueTuple<T1, T2, T3> DefaultObject => default;
 
         /// <summary>
         /// Byte cast as above. For example, 100 + 100 + 100 = 300 wraps to 44.
@@ -189,7 +189,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T4> DataType4 = BaseLibrary.GetValue<T4>();
 
 
-        protected override ValueTuple<T1, T2, T3, T4> DefaultObject => default;
+        public override ValueTuple<T1, T2, T3, T4> DefaultObject => default;
 
         /// <summary>
         /// Each added element raises the chance of passing 255 and wrapping. Four 64-byte elements
@@ -246,7 +246,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         
 
 
-        protected override ValueTuple<T1, T2, T3, T4, T5> DefaultObject => default;
+        public override ValueTuple<T1, T2, T3, T4, T5> DefaultObject => default;
 
         /// <summary>
         /// The int sum is truncated to 8 bits by the cast.
@@ -309,7 +309,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T6> DataType6 = BaseLibrary.GetValue<T6>();
 
 
-        protected override ValueTuple<T1, T2, T3, T4, T5, T6> DefaultObject => default;
+        public override ValueTuple<T1, T2, T3, T4, T5, T6> DefaultObject => default;
 
         /// <summary>
         /// The int sum is truncated to 8 bits. For example, six 50-byte elements give 300, which
@@ -375,7 +375,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<T6> DataType6 = BaseLibrary.GetValue<T6>();
         private readonly BaseDataType<T7> DataType7 = BaseLibrary.GetValue<T7>();
 
-        protected override ValueTuple<T1, T2, T3, T4, T5, T6, T7> DefaultObject => default;
+        public override ValueTuple<T1, T2, T3, T4, T5, T6, T7> DefaultObject => default;
 
         /// <summary>
         /// The int sum is truncated to 8 bits by the cast.
@@ -452,7 +452,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private readonly BaseDataType<TRest> DataType8 = BaseLibrary.GetValue<TRest>();
 
 
-        protected override ValueTuple<T1, T2, T3, T4, T5, T6, T7, TRest> DefaultObject => default;
+        public override ValueTuple<T1, T2, T3, T4, T5, T6, T7, TRest> DefaultObject => default;
 
         /// <summary>
         /// Rest's size counts as a single term. If it is itself a tuple handler, its own sum has

@@ -42,11 +42,11 @@ namespace Sellerix.ByteParser.DataTypes.Generic
 
         public override T CustomParse(string value)
         {
-            // Text is split on ':' as "x:y". A missing part falls back to default(T) instead of
-            // throwing.
+            // Text is split on ':' as "x:y". A missing part falls back to the element's default
+            // instead of throwing.
             string[] vSplit = value.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-            object xPoint = vSplit.Length > 0 ? DataType.Parse(vSplit[0]) : default(T);
-            object yPoint = vSplit.Length > 1 ? DataType.Parse(vSplit[1]) : default(T);
+            object xPoint = vSplit.Length > 0 ? DataType.Parse(vSplit[0]) : DataType.GetDefaultObject;
+            object yPoint = vSplit.Length > 1 ? DataType.Parse(vSplit[1]) : DataType.GetDefaultObject;
             T vResult = new T();
             vResult.Init(xPoint, yPoint);
             return vResult;

@@ -62,12 +62,7 @@ namespace Sellerix.ByteParser.DataTypes.Nullable
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, T data)
         {
-            if (data == null)
-            {
-                // A null value writes no bytes.
-                return;
-            }
-
+            // A null value is written as the plain default, so the values after it stay in step.
             DataType.WriteData(writer, Convert(data));
         }
 

@@ -11,7 +11,7 @@ namespace Sellerix.ByteParser.DataTypes.Simple
         public override string DefaultObject => string.Empty;
 
         /// <inheritdoc />
-        public override byte Size { get; } = 2;
+        public override byte Size { get; } = 1;
 
         /// <inheritdoc />
         protected override string Read(BinaryReader reader)
@@ -22,13 +22,8 @@ namespace Sellerix.ByteParser.DataTypes.Simple
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, string data)
         {
-            if (data == null)
-            {
-                // A null string writes no bytes at all.
-                return;
-            }
-            
-            writer.Write(data);
+            // A null string is written as an empty one, so the values after it stay in step.
+            writer.Write(data ?? string.Empty);
         }
 
         public override bool IsObjectsChanged(string oldObj, string newObj)

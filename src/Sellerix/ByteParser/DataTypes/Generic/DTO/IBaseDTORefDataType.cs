@@ -26,7 +26,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
         {
             // A non-nullable value type is compared with a boxed default instance through Equals.
             // Every other type counts as empty only when null.
-            if (targetType.IsValueType && Nullable.GetUnderlyingType(targetType) == null)
+            if (targetType.IsValueType && System.Nullable.GetUnderlyingType(targetType) == null)
             {
                 object vDefaultInstance = Activator.CreateInstance(targetType);
                 return (Func<object, bool>)targetType
@@ -67,7 +67,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
             for (int i = 0; i < CachedProperties.Length; i++)
             {
                 // An absent required property throws. An absent optional one is skipped.
-                if (i >= vDataTypesMask.Length || !vDataTypesMask[CachedProperties[i].AttributeT.Order])
+                if (i >= vDataTypesMask.Length || !vDataTypesMask[i])
                 {
                     if (CachedProperties[i].AttributeT.IsRequired)
                     {

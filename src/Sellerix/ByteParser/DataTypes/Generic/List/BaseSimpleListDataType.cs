@@ -91,7 +91,10 @@ namespace Sellerix.ByteParser.DataTypes.Generic.List
     {
     }
 
-    public sealed class GuidListDataType : BaseSimpleListDataType<Guid>
+    /// <summary>
+    /// Written item by item, since Guid is no primitive that a block copy takes.
+    /// </summary>
+    public sealed class GuidListDataType : ListStrongDataType<Guid>
     {
     }
 }

@@ -1,0 +1,12 @@
+namespace Sellerix.Runtime
+{
+    /// <summary>
+    /// The runtime that runs the code.
+    /// </summary>
+    public enum RuntimePlatform
+    {
+        DotNet,
+        Mono,
+        Wasm
+    }
+}
