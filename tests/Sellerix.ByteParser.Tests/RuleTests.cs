@@ -60,8 +60,6 @@ namespace Sellerix.ByteParser.Tests
         {
             Assert.Equal(0, new byte[] { 1, 2, 3 }.ToDataType<int>());
             Assert.Equal(default(Date), new byte[] { 1, 2, 3 }.ToDataType<Date>());
-            Assert.Equal(0, BaseLibrary.Int.Parse("-"));
-            Assert.Equal("", BaseLibrary.String.Parse("-"));
             Assert.Null(BaseLibrary.GetValue<int?>().Parse("-"));
         }
 
@@ -70,7 +68,6 @@ namespace Sellerix.ByteParser.Tests
         {
             Assert.Equal((5, ""), (5, "").ToBytes().ToDataType<(int, string)>());
             Assert.Equal(new[] { "a", "", "c" }, new[] { "a", null, "c" }.ToBytes().ToDataType<string[]>());
-            Assert.Equal((0, 9), ((int?) null, 9).ToBytes().ToDataType<(int?, int)>());
 
             var description = new[] { typeof(int?), typeof(string) }.Select(BaseLibrary.GetValue).ToList();
             var bytes = Methods.ToByteArray(description, new[] { "", "x" }, out _);

@@ -14,12 +14,11 @@ namespace Sellerix.Extensions
 
         public Type PropertyType => _propertyInfo.PropertyType;
 
-        public bool PropertyTypeIsValueType { get; }
+        public bool PropertyTypeIsValueType => _propertyInfo.PropertyType.IsValueType;
 
         public CachedProperty(PropertyInfo propertyInfo)
         {
             _propertyInfo = propertyInfo;
-            PropertyTypeIsValueType = propertyInfo.PropertyType.IsValueType;
         }
 
         public object? GetValue(object target) => _propertyInfo.GetValue(target);

@@ -18,9 +18,8 @@ namespace Sellerix.Extensions
         {
             return PropertiesCache<TAttribute>.Properties.GetOrAdd(type, t => sort(
                 t.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .Select(p => (Property: p, Attribute: p.GetCustomAttribute<TAttribute>()))
-                    .Where(x => x.Attribute != null)
-                    .Select(x => new CachedProperty<TAttribute>(x.Property, x.Attribute!))
+                    .Where(p => p.IsDefined(typeof(TAttribute)))
+                    .Select(p => new CachedProperty<TAttribute>(p, p.GetCustomAttribute<TAttribute>()!))
                     .ToList()).ToArray());
         }
 

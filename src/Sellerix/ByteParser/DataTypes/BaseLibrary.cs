@@ -103,7 +103,7 @@ namespace Sellerix.ByteParser.DataTypes
 
         private static Type? GetHandlerType(Type type)
         {
-            if (HandlerNames.TryGetValue(type, out var name)) return Named("Simple.{0}DataType", name);
+            if (HandlerNames.ContainsKey(type)) return Named("Simple.{0}DataType", type);
             if (type.IsEnum) return typeof(EnumDataType<>).MakeGenericType(type);
 
             var nullableType = System.Nullable.GetUnderlyingType(type);
@@ -124,15 +124,17 @@ namespace Sellerix.ByteParser.DataTypes
             {
                 var definition = type.GetGenericTypeDefinition();
                 var arguments = type.GetGenericArguments();
-                var hasConstructor = !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null;
                 if (definition == typeof(List<>))
                     return Named("Generic.List.{0}ListDataType", arguments[0]) ?? typeof(ListStrongDataType<>).MakeGenericType(arguments);
                 if (definition == typeof(Dictionary<,>)) return typeof(DictionaryStrongDataType<,>).MakeGenericType(arguments);
                 if (TupleDataTypeHelper.TryGetTupleDataType(type, out var tupleDataType)) return tupleDataType;
-                if (hasConstructor && typeof(IList).IsAssignableFrom(type)) return typeof(ListDataType<>).MakeGenericType(type);
-                if (hasConstructor && typeof(IDictionary).IsAssignableFrom(type)) return typeof(DictionaryDataType<>).MakeGenericType(type);
-                if (hasConstructor && typeof(IRange).IsAssignableFrom(type)) return typeof(RangeDataType<>).MakeGenericType(type);
-                if (hasConstructor && typeof(IVector2).IsAssignableFrom(type)) return typeof(Vector2DataType<>).MakeGenericType(type);
+                if (!type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    if (typeof(IList).IsAssignableFrom(type)) return typeof(ListDataType<>).MakeGenericType(type);
+                    if (typeof(IDictionary).IsAssignableFrom(type)) return typeof(DictionaryDataType<>).MakeGenericType(type);
+                    if (typeof(IRange).IsAssignableFrom(type)) return typeof(RangeDataType<>).MakeGenericType(type);
+                    if (typeof(IVector2).IsAssignableFrom(type)) return typeof(Vector2DataType<>).MakeGenericType(type);
+                }
             }
 
             if (typeof(IBaseDTO).IsAssignableFrom(type))
@@ -150,12 +152,9 @@ namespace Sellerix.ByteParser.DataTypes
         /// </summary>
         private static Type? Named(string format, Type type)
         {
-            return HandlerNames.TryGetValue(type, out var name) ? Named(format, name) : null;
-        }
-
-        private static Type? Named(string format, string name)
-        {
-            return typeof(BaseLibrary).Assembly.GetType(typeof(BaseLibrary).Namespace + "." + string.Format(format, name));
+            return HandlerNames.TryGetValue(type, out var name)
+                ? typeof(BaseLibrary).Assembly.GetType(typeof(BaseLibrary).Namespace + "." + string.Format(format, name))
+                : null;
         }
     }
 }
