@@ -48,9 +48,9 @@ namespace Sellerix.ByteParser.DataTypes.Array
 
         protected void WriteSize(BinaryWriter writer, int length)
         {
-            // The count is cast to ushort, so lists longer than 65535 have their count truncated
-            // while every item is still written.
-            SizeDataType.WriteData(writer, (ushort)length);
+            // The count is a ushort, so a list longer than 65535 throws OverflowException rather
+            // than being written with a truncated count.
+            SizeDataType.WriteData(writer, checked((ushort)length));
         }
 
         public override void WriteData(BinaryWriter writer, TA data)

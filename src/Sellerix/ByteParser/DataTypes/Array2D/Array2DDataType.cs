@@ -186,9 +186,9 @@ namespace Sellerix.ByteParser.DataTypes.Array2D
         }
 
         /// <summary>
-        /// Blank lines are dropped. The first row sets the column count and keeps empty cells, so
-        /// "1,,2" has three columns; later rows drop empty cells and must match that count, or an
-        /// exception is thrown.
+        /// Blank lines are dropped. Every row keeps its empty cells, so "1,,2" has three columns;
+        /// the first row sets the column count, and later rows must match it, or an exception is
+        /// thrown.
         /// </summary>
         private string[,] SplitString(string value)
         {
@@ -213,7 +213,7 @@ namespace Sellerix.ByteParser.DataTypes.Array2D
 
             for (var i = 1; i < rows.Length; i++)
             {
-                var cols = rows[i].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                var cols = rows[i].Split(new char[] { ',' });
 
                 if (colCount != cols.Length)
                     throw new Exception($"Exception in method {GetType().Name}.SplitString expected column count = {colCount}, but in row = {i} column count = {cols.Length}");

@@ -50,9 +50,10 @@ namespace Sellerix.ByteParser.DataTypes.Generic
             for (var i = 0; i < count; i++)
             {
                 var key = _keyDataType.ToObject(reader);
-                // On a repeated key only the first value is kept.
+                var value = _valueDataType.ToObject(reader);
+                // On a repeated key only the first value is kept; the later value is still read.
                 if(!result.Contains(key))
-                    result.Add(key, _valueDataType.ToObject(reader));
+                    result.Add(key, value);
             }
 
             return result;

@@ -47,9 +47,10 @@ namespace Sellerix.ByteParser.DataTypes.Generic
             for (var i = 0; i < count; i++)
             {
                 var key = _keyDataType.ReadData(reader);
-                // On a repeated key only the first value is kept.
+                var value = _valueDataType.ReadData(reader);
+                // On a repeated key only the first value is kept; the later value is still read.
                 if(!result.ContainsKey(key))
-                    result.Add(key, _valueDataType.ReadData(reader));
+                    result.Add(key, value);
             }
 
             return result;

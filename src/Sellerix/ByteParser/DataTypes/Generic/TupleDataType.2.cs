@@ -33,18 +33,19 @@ namespace Sellerix.ByteParser.DataTypes.Generic
 
         /// <summary>
         /// Items are written from Item1 to Rest with no length prefix or separator, so Read must
-        /// consume them in this same order.
+        /// consume them in this same order. A null tuple is written as its items' defaults, so the
+        /// values after it stay in step.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5, T6, T7, TRest> data)
         {
-            DataType1.WriteData(writer, data.Item1);
-            DataType2.WriteData(writer, data.Item2);
-            DataType3.WriteData(writer, data.Item3);
-            DataType4.WriteData(writer, data.Item4);
-            DataType5.WriteData(writer, data.Item5);
-            DataType6.WriteData(writer, data.Item6);
-            DataType7.WriteData(writer, data.Item7);
-            DataType8.WriteData(writer, data.Rest);
+            DataType1.WriteData(writer, data == null ? DataType1.DefaultObject : data.Item1);
+            DataType2.WriteData(writer, data == null ? DataType2.DefaultObject : data.Item2);
+            DataType3.WriteData(writer, data == null ? DataType3.DefaultObject : data.Item3);
+            DataType4.WriteData(writer, data == null ? DataType4.DefaultObject : data.Item4);
+            DataType5.WriteData(writer, data == null ? DataType5.DefaultObject : data.Item5);
+            DataType6.WriteData(writer, data == null ? DataType6.DefaultObject : data.Item6);
+            DataType7.WriteData(writer, data == null ? DataType7.DefaultObject : data.Item7);
+            DataType8.WriteData(writer, data == null ? DataType8.DefaultObject : data.Rest);
         }
 
         protected override Tuple<T1, T2, T3, T4, T5, T6, T7, TRest> Read(BinaryReader reader)
@@ -63,7 +64,8 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <summary>
         /// Expects text such as "(a,b,c,d,e,f,g,h)". Surrounding parentheses are trimmed and the
         /// rest is split on commas, dropping empty pieces. Fewer than eight pieces throws
-        /// IndexOutOfRangeException, and pieces after the eighth are ignored.
+        /// IndexOutOfRangeException. Rest is parsed from the eighth piece and all pieces after it,
+        /// joined again.
         /// </summary>
         public override Tuple<T1, T2, T3, T4, T5, T6, T7, TRest> CustomParse(string value)
         {
@@ -77,7 +79,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
                 DataType5.CustomParse(vSplit[4]),
                 DataType6.CustomParse(vSplit[5]),
                 DataType7.CustomParse(vSplit[6]),
-                DataType8.CustomParse(vSplit[7]));
+                DataType8.CustomParse(string.Join(",", vSplit, 7, vSplit.Length - 7)));
         }
 
     }

@@ -21,8 +21,8 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, Tuple<T1> data)
         {
-            // A null tuple throws NullReferenceException when Item1 is accessed, even though
-            // DefaultObject is null. Callers must pass a non-null instance.
+            // A null tuple is written as its items' defaults, so the values after it stay in step.
+            data ??= Tuple.Create(DataType1.DefaultObject);
             DataType1.WriteData(writer, data.Item1);
         }
 
@@ -69,8 +69,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2> data)
         {
-            // The tuple must be non-null. Items are written in order, and Read depends on that
-            // order.
+            // A null tuple is written as its items' defaults, so the values after it stay in step.
+            // Items are written in order, and Read depends on that order.
+            data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject);
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
         }
@@ -127,8 +128,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3> data)
         {
-            // A null tuple throws NullReferenceException here. The write order defines the byte
-            // layout.
+            // A null tuple is written as its items' defaults, so the values after it stay in step.
+            // The write order defines the byte layout.
+            data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject);
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -189,7 +191,10 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4> data)
         {
-            // Requires a non-null tuple. Four items are written with no separators.
+            // A null tuple is written as its items' defaults, so the values after it stay in step.
+            // Four items are written with no separators.
+            data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject,
+                DataType3.DefaultObject, DataType4.DefaultObject);
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -257,7 +262,10 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5> data)
         {
-            // Requires a non-null tuple. Five items are written back to back in item order.
+            // A null tuple is written as its items' defaults, so the values after it stay in step.
+            // Five items are written back to back in item order.
+            data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject,
+                DataType4.DefaultObject, DataType5.DefaultObject);
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -331,8 +339,10 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5, T6> data)
         {
-            // Requires a non-null tuple. The six items are written in order, and Read depends on
-            // it.
+            // A null tuple is written as its items' defaults, so the values after it stay in step.
+            // The six items are written in order, and Read depends on it.
+            data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject,
+                DataType4.DefaultObject, DataType5.DefaultObject, DataType6.DefaultObject);
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -412,7 +422,11 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5, T6, T7> data)
         {
-            // Requires a non-null tuple. Seven items are written in order with no framing.
+            // A null tuple is written as its items' defaults, so the values after it stay in step.
+            // Seven items are written in order with no framing.
+            data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject,
+                DataType4.DefaultObject, DataType5.DefaultObject, DataType6.DefaultObject,
+                DataType7.DefaultObject);
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);

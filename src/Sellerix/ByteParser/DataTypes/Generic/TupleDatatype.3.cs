@@ -27,11 +27,11 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override byte Size => DataType1.Size;
 
         /// <summary>
-        /// data must not be null. Reading Item1 from a null tuple throws NullReferenceException
-        /// before anything is written.
+        /// A null tuple is written as its item's default, so the values after it stay in step.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1> data)
         {
+            data ??= Tuple.Create(this.DataType1.DefaultObject);
             this.DataType1.WriteData(writer, data.Item1);
         }
 
@@ -78,10 +78,11 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override byte Size => (byte)(DataType1.Size + DataType2.Size);
 
         /// <summary>
-        /// A null data argument throws before any bytes are written.
+        /// A null tuple is written as its items' defaults, so the values after it stay in step.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2> data)
         {
+            data ??= Tuple.Create(this.DataType1.DefaultObject, this.DataType2.DefaultObject);
             this.DataType1.WriteData(writer, data.Item1);
             this.DataType2.WriteData(writer, data.Item2);
         }
@@ -127,10 +128,13 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override byte Size => (byte)(DataType1.Size + DataType2.Size + DataType3.Size);
 
         /// <summary>
-        /// data must not be null. Items are written in order 1 to 3.
+        /// A null tuple is written as its items' defaults, so the values after it stay in step.
+        /// Items are written in order 1 to 3.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3> data)
         {
+            data ??= Tuple.Create(this.DataType1.DefaultObject, this.DataType2.DefaultObject,
+                this.DataType3.DefaultObject);
             this.DataType1.WriteData(writer, data.Item1);
             this.DataType2.WriteData(writer, data.Item2);
             this.DataType3.WriteData(writer, data.Item3);
@@ -178,10 +182,13 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override byte Size => (byte)(DataType1.Size + DataType2.Size + DataType3.Size + DataType4.Size);
 
         /// <summary>
-        /// data must not be null. Items are written in order 1 to 4.
+        /// A null tuple is written as its items' defaults, so the values after it stay in step.
+        /// Items are written in order 1 to 4.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3,T4> data)
         {
+            data ??= Tuple.Create(this.DataType1.DefaultObject, this.DataType2.DefaultObject,
+                this.DataType3.DefaultObject, this.DataType4.DefaultObject);
             this.DataType1.WriteData(writer, data.Item1);
             this.DataType2.WriteData(writer, data.Item2);
             this.DataType3.WriteData(writer, data.Item3);
@@ -235,10 +242,13 @@ namespace Sellerix.ByteParser.DataTypes.Generic
             DataType4.Size + DataType5.Size);
 
         /// <summary>
-        /// data must not be null. Items are written in order 1 to 5.
+        /// A null tuple is written as its items' defaults, so the values after it stay in step.
+        /// Items are written in order 1 to 5.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5> data)
         {
+            data ??= Tuple.Create(this.DataType1.DefaultObject, this.DataType2.DefaultObject,
+                this.DataType3.DefaultObject, this.DataType4.DefaultObject, this.DataType5.DefaultObject);
             this.DataType1.WriteData(writer, data.Item1);
             this.DataType2.WriteData(writer, data.Item2);
             this.DataType3.WriteData(writer, data.Item3);
@@ -295,10 +305,14 @@ namespace Sellerix.ByteParser.DataTypes.Generic
             DataType4.Size + DataType5.Size + DataType6.Size);
 
         /// <summary>
-        /// data must not be null. Items are written in order 1 to 6.
+        /// A null tuple is written as its items' defaults, so the values after it stay in step.
+        /// Items are written in order 1 to 6.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5, T6> data)
         {
+            data ??= Tuple.Create(this.DataType1.DefaultObject, this.DataType2.DefaultObject,
+                this.DataType3.DefaultObject, this.DataType4.DefaultObject, this.DataType5.DefaultObject,
+                this.DataType6.DefaultObject);
             this.DataType1.WriteData(writer, data.Item1);
             this.DataType2.WriteData(writer, data.Item2);
             this.DataType3.WriteData(writer, data.Item3);
@@ -359,10 +373,14 @@ namespace Sellerix.ByteParser.DataTypes.Generic
             DataType4.Size + DataType5.Size + DataType6.Size + DataType7.Size);
 
         /// <summary>
-        /// data must not be null. Items are written in order 1 to 7.
+        /// A null tuple is written as its items' defaults, so the values after it stay in step.
+        /// Items are written in order 1 to 7.
         /// </summary>
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5, T6, T7> data)
         {
+            data ??= Tuple.Create(this.DataType1.DefaultObject, this.DataType2.DefaultObject,
+                this.DataType3.DefaultObject, this.DataType4.DefaultObject, this.DataType5.DefaultObject,
+                this.DataType6.DefaultObject, this.DataType7.DefaultObject);
             this.DataType1.WriteData(writer, data.Item1);
             this.DataType2.WriteData(writer, data.Item2);
             this.DataType3.WriteData(writer, data.Item3);

@@ -562,7 +562,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
             // non-empty pieces throws IndexOutOfRangeException.
             var split = value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
-            // Rest is parsed from only the eighth piece. Any pieces beyond that are ignored.
+            // Rest is parsed from the eighth piece and all pieces after it, joined again.
             return new ValueTuple<T1, T2, T3, T4, T5, T6, T7, TRest>(
                 DataType1.CustomParse(split[0]),
                 DataType2.CustomParse(split[1]),
@@ -571,7 +571,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
                 DataType5.CustomParse(split[4]),
                 DataType6.CustomParse(split[5]),
                 DataType7.CustomParse(split[6]),
-                DataType8.CustomParse(split[7])
+                DataType8.CustomParse(string.Join(",", split, 7, split.Length - 7))
             );
         }
     }

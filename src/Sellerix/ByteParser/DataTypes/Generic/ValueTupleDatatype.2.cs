@@ -491,9 +491,8 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         }
 
         /// <summary>
-        /// The text is still split flat on commas, so the TRest parser receives only the eighth
-        /// piece. For "(1,2,3,4,5,6,7,8,9)" it sees "8", and "9" is never read. A nested "(8,9)"
-        /// would arrive as "(8" after splitting.
+        /// The text is split flat on commas, and the TRest parser receives the eighth piece and all
+        /// pieces after it, joined again. For "(1,2,3,4,5,6,7,8,9)" it sees "8,9".
         /// </summary>
         public override ValueTuple<T1, T2, T3, T4, T5, T6, T7, TRest> CustomParse(string value)
         {
@@ -509,7 +508,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
                                                                      this.DataType5.CustomParse(values[4]),
                                                                      this.DataType6.CustomParse(values[5]),
                                                                      this.DataType7.CustomParse(values[6]),
-                                                                     this.DataType8.CustomParse(values[7]));
+                                                                     this.DataType8.CustomParse(string.Join(",", values, 7, values.Length - 7)));
         }
     }
 }

@@ -47,6 +47,8 @@ namespace Sellerix.ByteParser.DataTypes.Simple
             // The assembly name comes first, then the type name, in the same order as WriteData.
             var assemblyName = TypeDataType.ReadData(reader);
             var typeFullName = TypeDataType.ReadData(reader);
+            // Empty names stand for a null value.
+            if (typeFullName.Length == 0) return DefaultObject;
             // This builds an assembly-qualified name, for example "My.Ns.Foo, MyAsm".
             var fullName = typeFullName + ", " + assemblyName;
             var t = Type.GetType(fullName);
@@ -64,11 +66,12 @@ namespace Sellerix.ByteParser.DataTypes.Simple
             }
 
             // A type that resolves but cannot be assigned to T is rejected, which keeps the cast
-            // below valid.
+            // below valid. Its value is still read, so the reader stays in step.
             if (!typeof(T).IsAssignableFrom(t))
             {
                 InternalLog.Logger?.LogError("Type '{0}' is not assignable to '{1}'", t.AssemblyQualifiedName, typeof(T).FullName);
 
+                GetDataType(t).ToObject(reader);
                 return DefaultObject;
             }
 
@@ -88,7 +91,9 @@ namespace Sellerix.ByteParser.DataTypes.Simple
         {
             if (data == null)
             {
-                // A null value writes nothing at all, not even the type names.
+                // A null value is written as two empty names, which Read gives back as the default.
+                TypeDataType.WriteData(writer, string.Empty);
+                TypeDataType.WriteData(writer, string.Empty);
                 return;
             }
 

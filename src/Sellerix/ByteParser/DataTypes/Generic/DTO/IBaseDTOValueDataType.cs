@@ -87,9 +87,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
             if (CachedProperties == null || CachedProperties.Length == 0)
                 throw new Exception($"Struct by type: {Type.Name}, has not properties with DataMember attribute.");
 
-            // View text is split on the separator and mapped to properties by position. Too few
-            // pieces throws IndexOutOfRangeException.
-            string[] vSplit = value.Split(new[] { ToViewStringSeparator }, StringSplitOptions.RemoveEmptyEntries);
+            // View text is split on the separator and mapped to properties by position; empty
+            // pieces are kept. Too few pieces throws IndexOutOfRangeException.
+            string[] vSplit = value.Split(new[] { ToViewStringSeparator }, StringSplitOptions.None);
 
             for (int i = 0; i < CachedProperties.Length; i++)
             {
