@@ -70,8 +70,8 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2> data)
         {
             // A null tuple is written as its items' defaults, so the values after it stay in step.
-            // Items are written in order, and Read depends on that order.
             data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject);
+            // Items are written in order, and Read depends on that order.
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
         }
@@ -129,8 +129,8 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3> data)
         {
             // A null tuple is written as its items' defaults, so the values after it stay in step.
-            // The write order defines the byte layout.
             data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject);
+            // The write order defines the byte layout.
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -192,9 +192,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4> data)
         {
             // A null tuple is written as its items' defaults, so the values after it stay in step.
-            // Four items are written with no separators.
             data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject,
                 DataType3.DefaultObject, DataType4.DefaultObject);
+            // Four items are written with no separators.
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -263,9 +263,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5> data)
         {
             // A null tuple is written as its items' defaults, so the values after it stay in step.
-            // Five items are written back to back in item order.
             data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject,
                 DataType4.DefaultObject, DataType5.DefaultObject);
+            // Five items are written back to back in item order.
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -340,9 +340,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5, T6> data)
         {
             // A null tuple is written as its items' defaults, so the values after it stay in step.
-            // The six items are written in order, and Read depends on it.
             data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject,
                 DataType4.DefaultObject, DataType5.DefaultObject, DataType6.DefaultObject);
+            // The six items are written in order, and Read depends on it.
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
@@ -423,10 +423,10 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         public override void WriteData(BinaryWriter writer, Tuple<T1, T2, T3, T4, T5, T6, T7> data)
         {
             // A null tuple is written as its items' defaults, so the values after it stay in step.
-            // Seven items are written in order with no framing.
             data ??= Tuple.Create(DataType1.DefaultObject, DataType2.DefaultObject, DataType3.DefaultObject,
                 DataType4.DefaultObject, DataType5.DefaultObject, DataType6.DefaultObject,
                 DataType7.DefaultObject);
+            // Seven items are written in order with no framing.
             DataType1.WriteData(writer, data.Item1);
             DataType2.WriteData(writer, data.Item2);
             DataType3.WriteData(writer, data.Item3);
