@@ -73,9 +73,9 @@ namespace Sellerix.ByteParser
                     catch (Exception e)
                     {
                         var strDescription = new StringBuilder();
-                        foreach (var propertyInfo in descriptionLocal)
+                        foreach (var dataType in descriptionLocal)
                         {
-                            strDescription.AppendFormat("{0}, ", propertyInfo);
+                            strDescription.AppendFormat("{0}, ", dataType);
                         }
 
                         throw new Exception(

@@ -29,7 +29,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         private BaseDataType<TValue> _valueDataType;
 
         /// <summary>
-        /// Конструктор для типа DictionaryDataType
+        /// Конструктор для типа DictionaryStrongDataType
         /// </summary>
         public DictionaryStrongDataType()
         {

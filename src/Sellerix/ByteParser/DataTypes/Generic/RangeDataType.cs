@@ -46,11 +46,11 @@ namespace Sellerix.ByteParser.DataTypes.Generic
         /// <inheritdoc />
         protected override T Read(BinaryReader reader)
         {
-            var a = new T();
+            var range = new T();
             // Arguments are evaluated left to right, so From is read before To, matching the write
             // order.
-            a.Init(DataType.ToObject(reader), DataType.ToObject(reader));
-            return a;
+            range.Init(DataType.ToObject(reader), DataType.ToObject(reader));
+            return range;
         }
 
         /// <inheritdoc />
@@ -75,9 +75,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic
                 ? DataType.Parse(separatedValues[1])
                 : DataType.GetDefaultObject;
             
-            var a = new T();
-            a.Init(fromO, toO);
-            return a;
+            var range = new T();
+            range.Init(fromO, toO);
+            return range;
         }
     }
 }

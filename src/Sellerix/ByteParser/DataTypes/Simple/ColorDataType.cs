@@ -11,20 +11,20 @@ namespace Sellerix.ByteParser.DataTypes.Simple
         /// <summary>
         /// The shared int handler, so the byte layout matches a plain int.
         /// </summary>
-        private readonly IntDataType _colorDataType = BaseLibrary.Int;
+        private readonly IntDataType _intDataType = BaseLibrary.Int;
 
         public override ColorType DefaultObject => default;
 
-        public override byte Size => _colorDataType.Size;
+        public override byte Size => _intDataType.Size;
 
         protected override ColorType Read(BinaryReader reader)
         {
-            return new ColorType(_colorDataType.ReadData(reader));
+            return new ColorType(_intDataType.ReadData(reader));
         }
 
         public override void WriteData(BinaryWriter writer, ColorType data)
         {
-            _colorDataType.WriteData(writer, data.Color);
+            _intDataType.WriteData(writer, data.Color);
         }
 
         /// <summary>

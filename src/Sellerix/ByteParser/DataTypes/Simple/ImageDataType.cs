@@ -8,21 +8,21 @@ namespace Sellerix.ByteParser.DataTypes.Simple
     /// </summary>
     public class ImageDataType : BaseDataType<ImageType>
     {
-        private readonly IntDataType _imageDataType = BaseLibrary.Int;
+        private readonly IntDataType _intDataType = BaseLibrary.Int;
 
         public override ImageType DefaultObject => default;
 
-        public override byte Size => _imageDataType.Size;
+        public override byte Size => _intDataType.Size;
 
         protected override ImageType Read(BinaryReader reader)
         {
-            return new ImageType(_imageDataType.ReadData(reader));
+            return new ImageType(_intDataType.ReadData(reader));
         }
 
         public override void WriteData(BinaryWriter writer, ImageType data)
         {
             // Only ImageId is written; nothing else in ImageType survives a round trip.
-            _imageDataType.WriteData(writer, data.ImageId);
+            _intDataType.WriteData(writer, data.ImageId);
         }
 
         /// <summary>

@@ -110,18 +110,18 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
             for (int i = 0; i < CachedProperties.Length; i++)
             {
                 var field = CachedProperties[i];
-                object f = field.GetValue(data);
+                object value = field.GetValue(data);
                 if (field.PropertyTypeIsValueType)
                 {
                     // Optional value-type properties that equal their type default are skipped.
                     // Required ones are always written, even when they hold the default.
-                    if (!field.AttributeT.IsRequired && LocalDefaultChecks[i](f))
+                    if (!field.AttributeT.IsRequired && LocalDefaultChecks[i](value))
                     {
                         vDataTypesMask[i] = false;
                         continue;
                     }
                 }
-                else if (f == null)
+                else if (value == null)
                 {
                     if (field.AttributeT.IsRequired)
                         throw new Exception($"Type: '{Type.Name}', property: '{field.PropertyName}' is required and must have a value.");
@@ -132,7 +132,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
                 vDataTypesMask[i] = true;
                 // Values are stored by Order so that the nested writer emits them in Order
                 // sequence. Null slots are skipped there.
-                vData[field.AttributeT.Order] = f;
+                vData[field.AttributeT.Order] = value;
             }
 
             DataTypeMask.WriteMask(writer, vDataTypesMask);

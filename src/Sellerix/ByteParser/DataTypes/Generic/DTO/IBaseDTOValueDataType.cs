@@ -55,8 +55,8 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
             for (int i = 0; i < CachedProperties.Length; i++)
             {
                 var field = CachedProperties[i];
-                object f = field.GetValue(data);
-                if (!field.PropertyTypeIsValueType && f == null)
+                object value = field.GetValue(data);
+                if (!field.PropertyTypeIsValueType && value == null)
                 {
                     throw new Exception($"Property {field.PropertyName} is required and must have a value.");
                 }
@@ -64,7 +64,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
 
                 // Value-type properties are written as they are. Only null references are
                 // rejected.
-                DataTypes[field.AttributeT.Order].ToByteArray(writer, f);
+                DataTypes[field.AttributeT.Order].ToByteArray(writer, value);
             }
         }
 
