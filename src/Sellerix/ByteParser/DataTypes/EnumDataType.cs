@@ -50,8 +50,7 @@ namespace Sellerix.ByteParser.DataTypes
                     return Unsafe.As<long, T>(ref l);
                 // Other widths fall back to the handler registered for the underlying type.
                 default:
-                    var o = BaseLibrary.GetValue(Enum.GetUnderlyingType(typeof(T))).ToObject(reader);
-                    return(T) o;
+                    return (T)BaseLibrary.GetValue(Enum.GetUnderlyingType(typeof(T))).ToObject(reader);
             }
         }
 

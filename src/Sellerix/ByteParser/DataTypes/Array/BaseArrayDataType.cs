@@ -29,7 +29,7 @@ namespace Sellerix.ByteParser.DataTypes.Array
         /// <summary>
         /// Reported size is the two-byte count field only.
         /// </summary>
-        public override byte Size => 2;
+        public override byte Size => SizeDataType.Size;
 
         public override TA DefaultObject => Create(0);
 

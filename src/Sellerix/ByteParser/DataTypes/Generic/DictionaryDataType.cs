@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Text;
-using Sellerix.ByteParser.DataTypes;
-using Sellerix.ByteParser.DataTypes.Generic;
 using Sellerix.ByteParser.Attributes;
 
 namespace Sellerix.ByteParser.DataTypes.Generic

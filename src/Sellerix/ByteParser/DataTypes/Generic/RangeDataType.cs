@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Sellerix.ByteParser.DataTypes.Generic;
 using Sellerix.ByteParser.Attributes;
 using Sellerix.Types.Structs;
 

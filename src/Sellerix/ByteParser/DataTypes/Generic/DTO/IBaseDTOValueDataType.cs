@@ -93,7 +93,7 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
 
             for (int i = 0; i < CachedProperties.Length; i++)
             {
-                CachedProperty field = (CachedProperty)CachedProperties[i];
+                CachedProperty field = CachedProperties[i];
                 object vData = BaseLibrary.GetValue(field.PropertyType).Parse(vSplit[i]);
                 field.SetValue(vResult, vData);
             }
@@ -109,10 +109,9 @@ namespace Sellerix.ByteParser.DataTypes.Generic.DTO
 
             for (int i = 0; i < CachedProperties.Length; i++)
             {
-                CachedProperty field = (CachedProperty)CachedProperties[i];
+                CachedProperty field = CachedProperties[i];
                 object eItem = field.GetValue(data);
-                string eValue = BaseLibrary.GetValue(field.PropertyType).ToViewString(eItem);
-                vResult.Append(eValue);
+                vResult.Append(BaseLibrary.GetValue(field.PropertyType).ToViewString(eItem));
                 // No separator is added after the last property.
                 if (i < CachedProperties.Length - 1) vResult.Append(ToViewStringSeparator);
             }
