@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Sellerix.ByteParser.Tests
 {
-    /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+    /// <summary>The rules, branches and error paths that those uses rest on.</summary>
     public class RuleTests
     {
         [Fact]
